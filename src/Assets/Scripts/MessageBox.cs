@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using Assets.Scripts.MultipleTouch.UnitTouch;
 
 public class MsesageBox : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Soomla.Store;
 using System;
 using Soomla;
-using Config;
 using Assets.Scripts.Helpers;
 using UnityEngine;
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System.Collections;
 using Assets.Scripts.Helpers;
-using Assets.Scripts.MultipleTouch.UnitTouch;
 
 public class MenuButtonClickEvent : MonoBehaviour
 {

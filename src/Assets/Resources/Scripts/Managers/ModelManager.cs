@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Helpers;
 using Newtonsoft.Json;
-using Assets.Scripts.Bean;
 
 public class ModelManager : MonoBehaviour
 {
