@@ -58,14 +58,9 @@ namespace UnityEngine
         public static void RegisterResource(string path, Object asset)
         {
             var go = asset as GameObject;
-            if (!(go is null)) MarkAsset(go);
+            if (!(go is null)) go.asset = true;
+            objects.RemoveAll(g => g.IsAsset);
             resources[path] = asset;
-        }
-        private static void MarkAsset(GameObject go)
-        {
-            go.asset = true;
-            objects.Remove(go);
-            foreach (Transform child in go.transform.children) MarkAsset(child.gameObject);
         }
 
         internal static Object Resource(string path) { Object o; resources.TryGetValue(path, out o); return o; }
@@ -81,7 +76,7 @@ namespace UnityEngine
         }
 
         internal static void Add(GameObject go) { objects.Add(go); }
-        internal static IEnumerable<GameObject> Objects() { return objects.Where(go => !go.destroyed).ToList(); }
+        internal static IEnumerable<GameObject> Objects() { return objects.Where(go => !go.destroyed && !go.IsAsset).ToList(); }
         public static IEnumerable<T> Find<T>(bool includeInactive)
         {
             return Objects().Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.components.OfType<T>());
@@ -97,7 +92,7 @@ namespace UnityEngine
             var list = pendingAwake.ToList();
             pendingAwake.Clear();
             foreach (var mb in list.OfType<MonoBehaviour>())
-                if (!mb.destroyed && !mb.gameObject.asset) Call(mb, "Awake", null);
+                if (!mb.destroyed && !mb.gameObject.IsAsset) Call(mb, "Awake", null);
         }
 
         public static void LoadFirstScene(string name) { LoadNow(name); }

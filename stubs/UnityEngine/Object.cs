@@ -84,6 +84,8 @@ namespace UnityEngine
             foreach (Transform child in transform.children) child.gameObject.Collect(found, includeInactive);
         }
 
+        // A prefab, and all below it, lives outside the scene.
+        internal bool IsAsset { get { return transform.root.gameObject.asset; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
