@@ -99,15 +99,22 @@ namespace Example
                 .Where(f => f.FirstBeCut && (name == "*" ? f.IsInScreen && !Scenes.Bombs.Contains(f.ModeName) : GameHelper.Current.GetModeName(f.gameObject) == name))
                 .Select(f => f.gameObject).ToList();
             if (targets.Count == 0) throw new ArgumentException("nothing to slice named " + name);
-            if (name != "*") targets = targets.Take(1).ToList();
+            Slice(name == "*" ? targets.ToArray() : targets.Take(1).ToArray());
+        }
+
+        /// <summary>One stroke across the objects in turn, following each as it moves.</summary>
+        public void Slice(params GameObject[] targets)
+        {
             var points = new List<Vector2>();
             foreach (GameObject target in targets)
                 for (int i = 0; i < 3; i++)
                 {
                     Vector3 screen = UnityEngine.Camera.main.WorldToScreenPoint(target.transform.position);
-                    points.Add(new Vector2(screen.x - 12 + 12 * i, screen.y));
+                    Engine.Finger(new Vector2(screen.x - 12 + 12 * i, screen.y));
+                    Engine.Frame(FrameTime);
                 }
-            Stroke(points);
+            Engine.Finger(null);
+            Engine.Frame(FrameTime);
         }
 
         /// <summary>A button: "Component.Method [arg]" runs what the inspector wires to it; a plain name presses that button.</summary>
