@@ -34,6 +34,7 @@ namespace Tests
         public static void Menu()
         {
             if (driver == null) Restart();
+            if (SaveController.IsActive) Run("key Escape", "wait 0.1");
             Time.timeScale = 1f;
             Go("MenuSreen");
         }
@@ -83,7 +84,7 @@ namespace Tests
             typeof(FruitManager).GetMethod("addPrefab", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(manager, new object[] { prefab, isTeShu, name == "ZhaDan" });
             GameObject fruit = GlobalContext.Current.FruitBeCreateList.Last();
-            Until(() => fruit.GetComponent<FruitControl>().IsInScreen, 3);
+            Until(() => UnityEngine.Camera.main.WorldToScreenPoint(fruit.transform.position).y > 60, 3);
             return fruit;
         }
 

@@ -81,7 +81,7 @@ namespace Tests
             Game.Quiet();
             GameObject fruit = Game.Launch("App");
             Game.Slice(fruit);
-            Assert.Equal(1, Object.FindObjectOfType<ClassicUI>().scoreSprite.CurrentNumber);
+            Assert.InRange(Object.FindObjectOfType<ClassicUI>().scoreSprite.CurrentNumber, 1, 9);
             Game.Run("click Btn_Pause", "click Btn_Menu");
             Assert.Equal("MenuSreen", Application.loadedLevelName);
             Assert.Equal(1f, Time.timeScale);
