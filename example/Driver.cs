@@ -66,6 +66,12 @@ namespace Example
                         target.SendMessage(words[2], line.Substring(line.IndexOf(words[2], line.IndexOf(words[1]) + words[1].Length) + words[2].Length).Trim());
                         Engine.Frame(FrameTime);
                         break;
+                    case "type":
+                        GameObject field = GameObject.Find(words[1]);
+                        if (field == null || field.GetComponent<InputField>() == null) throw new ArgumentException("no input field named " + words[1]);
+                        field.GetComponent<InputField>().text = string.Join(" ", words.Skip(2));
+                        Engine.Frame(FrameTime);
+                        break;
                     case "get": output.WriteLine(words[1] + " = " + Show(Get(words[1]))); break;
                     case "quit": Application.Quit(); break;
                     default: throw new ArgumentException("unknown command " + words[0]);
@@ -134,7 +140,9 @@ namespace Example
                 Type type = FindType(what.Substring(0, dot));
                 Component target = Engine.Find<Component>(false).Concat(Engine.Find<Component>(true)).FirstOrDefault(type.IsInstanceOfType);
                 if (target == null) throw new ArgumentException("no " + type.Name + " in the scene");
-                MethodInfo method = type.GetMethod(what.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Where(m => m.Name == what.Substring(dot + 1) && m.GetParameters().Length <= 1)
+                    .OrderBy(m => m.GetParameters().Length == (arg == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
                 if (method == null) throw new ArgumentException("no method " + what);
                 ParameterInfo[] ps = method.GetParameters();
                 if (ps.Length == 0 && arg != null) Select(GameObject.Find(arg));

@@ -34,8 +34,10 @@ namespace Tests
         public static void Menu()
         {
             if (driver == null) Restart();
+            // leave as a player would: out of save me, the shop and any pause
             if (SaveController.IsActive) Run("key Escape", "wait 0.1");
-            Time.timeScale = 1f;
+            if (GlobalContext.StoreActive) Run("click StoreController.OnClose");
+            Assets.Scripts.Pause.PauseController.Resume();
             Go("MenuSreen");
         }
 
