@@ -204,6 +204,9 @@ namespace Tests
             Assert.Equal(left - 10, int.Parse((string)Game.Get("TimeDJS.Text.text")));
             Game.Until(() => SaveController.IsActive, 60);
             Assert.Equal("0", Game.Get("TimeDJS.Text.text"));
+            Config.Settings.AllGoldApp = 1;
+            Game.Run("click SaveController.OnSaveMe");
+            Assert.Equal("29", Game.Get("TimeDJS.Text.text"));
             Game.NoErrors();
         }
 
@@ -214,8 +217,11 @@ namespace Tests
             Config.Settings.PlayTimeRushTimes = 20;
             Game.Play("BoLuo", "ZenScreen");
             Assert.Equal("89", Game.Get("TimeDJS.Text.text"));
-            Game.Until(() => Object.FindObjectOfType<LostWeightController>() != null
+            bool bombs = false;
+            Game.Until(() => (bombs |= Object.FindObjectsOfType<FruitControl>().Any(f => Example.Scenes.Bombs.Contains(f.ModeName)))
+                || Object.FindObjectOfType<LostWeightController>() != null
                 && Object.FindObjectOfType<LostWeightController>().WeightNumber.text == "Time Up", 95);
+            Assert.False(bombs);
             Assert.Equal("ZenScreen", Application.loadedLevelName);
             Game.Until(() => Application.loadedLevelName == "GameOverScreen", 3);
             Assert.Equal(2, PlayerControl.Current.OverType);
