@@ -146,7 +146,6 @@ namespace UnityEngine
             if (pendingAsync != null && pendingAsync.allowSceneActivation)
             {
                 pendingLevel = pendingAsync.sceneName;
-                pendingAsync.isDone = true;
                 pendingAsync = null;
             }
             if (pendingLevel != null)

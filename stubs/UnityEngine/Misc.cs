@@ -30,7 +30,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
     }
 
@@ -44,7 +43,7 @@ namespace UnityEngine
         internal static void EndFrame() { down.Clear(); }
 
         public static int touchCount { get { return finger.HasValue ? 1 : 0; } }
-        public static Touch GetTouch(int index) { return new Touch { fingerId = index, position = finger.Value }; }
+        public static Touch GetTouch(int index) { return new Touch { position = finger.Value }; }
         // On a phone a touch also presses mouse button 0.
         public static bool GetMouseButton(int button) { return button == 0 && finger.HasValue; }
         public static Vector3 mousePosition { get { return finger ?? Vector2.zero; } }
@@ -55,7 +54,6 @@ namespace UnityEngine
     {
         internal string sceneName;
         public bool allowSceneActivation = true;
-        public bool isDone { get; internal set; }
     }
 
     public static class Application
@@ -149,7 +147,6 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { int v; ints.TryGetValue(name, out v); return v; }
     }
 
     public class AudioSource : Component

@@ -11,8 +11,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float mass = 1f;
-        public bool useGravity = true;
-        public bool isKinematic;
 
         // A force acts for one physics step of 0.02 s.
         public void AddForce(Vector3 force) { velocity += force * (0.02f / mass); }
@@ -23,8 +21,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public Vector3 center;
-        internal Vector3 Center { get { return transform.position + Vector3.Scale(center, transform.lossyScale); } }
+        internal Vector3 Center { get { return transform.position; } }
         internal virtual float Distance(Ray ray) { return float.PositiveInfinity; }
         internal virtual Vector3 Closest(Vector3 p) { return Center; }
         internal virtual float Radius { get { return 0; } }
@@ -83,7 +80,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
@@ -104,7 +100,7 @@ namespace UnityEngine
             {
                 float t = c.Distance(ray);
                 if (t <= maxDistance && t < hitInfo.distance)
-                    hitInfo = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t };
+                    hitInfo = new RaycastHit { collider = c, distance = t };
             }
             return !(hitInfo.collider is null);
         }
@@ -113,8 +109,7 @@ namespace UnityEngine
         {
             foreach (Rigidbody rb in Engine.Find<Rigidbody>(false))
             {
-                if (rb.isKinematic) continue;
-                if (rb.useGravity) rb.velocity += gravity * dt;
+                rb.velocity += gravity * dt;
                 rb.transform.position += rb.velocity * dt;
             }
             var colliders = Engine.Find<Collider>(false).Where(c => !c.isTrigger).ToList();
@@ -141,7 +136,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main { get { return Engine.Find<Camera>(false).FirstOrDefault(c => c.tag == "MainCamera"); } }
