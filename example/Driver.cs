@@ -138,8 +138,7 @@ namespace Example
             else
             {
                 Type type = FindType(what.Substring(0, dot));
-                Component target = Engine.Find<Component>(false).Concat(Engine.Find<Component>(true)).FirstOrDefault(type.IsInstanceOfType);
-                if (target == null) throw new ArgumentException("no " + type.Name + " in the scene");
+                object target = Live(type);
                 MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
                     .Where(m => m.Name == what.Substring(dot + 1) && m.GetParameters().Length <= 1)
                     .OrderBy(m => m.GetParameters().Length == (arg == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
