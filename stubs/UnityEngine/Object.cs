@@ -144,7 +144,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Engine.Later(this, methodName, time); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform _parent;
         internal readonly List<Transform> children = new List<Transform>();
@@ -156,7 +156,6 @@ namespace UnityEngine
         public Transform root { get { return _parent is null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 position
         {
