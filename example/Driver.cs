@@ -63,7 +63,8 @@ namespace Example
                     case "message":
                         GameObject target = GameObject.Find(words[1]);
                         if (target == null) throw new ArgumentException("no object named " + words[1]);
-                        target.SendMessage(words[2], line.Substring(line.IndexOf(words[2], line.IndexOf(words[1]) + words[1].Length) + words[2].Length).Trim());
+                        string[] message = line.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+                        target.SendMessage(words[2], message.Length > 3 ? message[3] : null);
                         Engine.Frame(FrameTime);
                         break;
                     case "type":
