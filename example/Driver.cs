@@ -90,7 +90,7 @@ namespace Example
         /// <summary>One finger on the screen through the given points, a frame each, then lifted.</summary>
         private void Stroke(IEnumerable<Vector2> points)
         {
-            foreach (Vector2 p in points)
+            foreach (Vector2 p in points.Where(OnScreen))
             {
                 Engine.Finger(p);
                 Engine.Frame(FrameTime);
@@ -103,7 +103,7 @@ namespace Example
         private void Slice(string name)
         {
             List<GameObject> targets = Engine.Find<FruitControl>(false)
-                .Where(f => f.FirstBeCut && (name == "*" ? f.IsInScreen && !Scenes.Bombs.Contains(f.ModeName) : GameHelper.Current.GetModeName(f.gameObject) == name))
+                .Where(f => f.FirstBeCut && (name == "*" ? f.IsInScreen && !Scenes.Bombs.Contains(f.ModeName) : GameHelper.Current.GetModeName(f.gameObject) == name && OnScreen(UnityEngine.Camera.main.WorldToScreenPoint(f.transform.position))))
                 .Select(f => f.gameObject).ToList();
             if (targets.Count == 0) throw new ArgumentException("nothing to slice named " + name);
             Slice(name == "*" ? targets.ToArray() : targets.Take(1).ToArray());
@@ -117,12 +117,16 @@ namespace Example
                 for (int i = 0; i < 3; i++)
                 {
                     Vector3 screen = UnityEngine.Camera.main.WorldToScreenPoint(target.transform.position);
-                    Engine.Finger(new Vector2(screen.x - 12 + 12 * i, screen.y));
+                    Vector2 point = new Vector2(screen.x - 12 + 12 * i, screen.y);
+                    if (!OnScreen(point)) continue;
+                    Engine.Finger(point);
                     Engine.Frame(FrameTime);
                 }
             Engine.Finger(null);
             Engine.Frame(FrameTime);
         }
+
+        private static bool OnScreen(Vector2 point) { return point.x >= 0 && point.y >= 0 && point.x <= Screen.width && point.y <= Screen.height; }
 
         /// <summary>A button: "Component.Method [arg]" runs what the inspector wires to it; a plain name presses that button.</summary>
         private void Click(string what, string arg)

@@ -116,7 +116,7 @@ namespace Example
             Asset("Prefabs/Comm/ShopCanvas", store.gameObject);
             foreach (string name in new[] { "ShuiMiTao", "AppJin" })
             {
-                GameObject fruit = ModeFruit(name, null, Vector3.zero);
+                GameObject fruit = ModeFruit(name, null, name == "AppJin" ? new Vector3(50, 0, 0) : Vector3.zero);
                 Obj("Image", fruit.transform).AddComponent<SpriteRenderer>();
                 Asset(Config.PrefbHuanFruit + name, fruit);
             }
