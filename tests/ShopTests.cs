@@ -156,6 +156,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ResourcesBarInTheBladeShopPicksItsPropInThePropsShop()
+        {
+            Game.Menu();
+            Game.Go("KnifeBuyScreen");
+            Game.Run("click ResourcesBarController.OnFruit", "wait 0.1");
+            Assert.Equal("PropsBuyScreen", Application.loadedLevelName);
+            Assert.Equal(Config.PropsList[4].P_Dis, Game.Get("PropsClickEvent.DisplayMsg.text"));
+            Game.NoErrors();
+        }
+
+        [Fact]
         public void MarketPurchasesStayUnpaidUntilPaidThenCreditThroughTheStoreHandler()
         {
             Game.Menu();

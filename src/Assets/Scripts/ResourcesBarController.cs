@@ -156,7 +156,7 @@ public class ResourcesBarController : MonoBehaviour
         AudioManager.Current.PlaySound(0);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
-        if ( propEvent != null )
+        if ( isPropsSence )
         {
             propEvent.ButtonClick(Config.PropsList[4], false, true);
         }
@@ -173,7 +173,7 @@ public class ResourcesBarController : MonoBehaviour
         AudioManager.Current.PlaySound(0);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
-        if ( propEvent != null )
+        if ( isPropsSence )
         {
             propEvent.ButtonClick(Config.PropsList[1], false, true);
         }
@@ -188,7 +188,7 @@ public class ResourcesBarController : MonoBehaviour
         AudioManager.Current.PlaySound(0);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
-        if ( propEvent != null )
+        if ( isPropsSence )
         {
             propEvent.ButtonClick(Config.PropsList[7], false, true);
         }
@@ -213,7 +213,7 @@ public class ResourcesBarController : MonoBehaviour
         AudioManager.Current.PlaySound(0);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
-        if ( propEvent != null )
+        if ( isPropsSence )
         {
             propEvent.ButtonClick(Config.PropsList[Config.PropsList.Count - 2], false, true);
         }
