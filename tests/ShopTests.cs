@@ -167,6 +167,26 @@ namespace Tests
         }
 
         [Fact]
+        public void BackKeyLeavesTheShopsForWhereTheyWereEnteredAndWhatWasBoughtIsKept()
+        {
+            Game.Menu();
+            Config.Settings.AllCoins = 500;
+            int bombs = Config.Settings.AllDefBombs;
+            Game.Run("click MenuButtonClickEvent.OnStoreBtnClick", "wait 0.2", "slice ShanZu", "wait 1",
+                "click ResourcesBarController.OnBomb", "wait 0.1", "key Escape", "wait 0.1");
+            Assert.Equal("KnifeBuyScreen", Application.loadedLevelName);
+            Game.Run("key Escape", "wait 0.1", "slice DaoJu", "wait 1", "click 0", "slice ShuiMiTao", "key Escape", "wait 0.1");
+            Assert.Equal("StoreScreen", Application.loadedLevelName);
+            Game.Run("key Escape", "wait 0.1");
+            Assert.Equal("MenuSreen", Application.loadedLevelName);
+
+            Game.Restart();
+            Assert.Equal(0, Config.Settings.AllCoins);
+            Assert.Equal(bombs + 2, Config.Settings.AllDefBombs);
+            Game.NoErrors();
+        }
+
+        [Fact]
         public void MarketPurchasesStayUnpaidUntilPaidThenCreditThroughTheStoreHandler()
         {
             Game.Menu();

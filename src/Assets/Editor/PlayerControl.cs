@@ -248,6 +248,16 @@ public class PlayerControl : PauseObject
     {
         CurrentScreenName = GlobalContext.Current.CurrentSenceName;
 
+        if (Input.GetKeyDown(KeyCode.Escape) && !GlobalContext.StoreActive)
+        {
+            if (currentScreenName == SenceName.PropsBuyScreen)
+                Application.LoadLevel(GlobalContext.Current.LastSence.ToString());
+            else if (currentScreenName == SenceName.KnifeBuyScreen)
+                Application.LoadLevel(SenceName.StoreScreen.ToString());
+            else if (currentScreenName == SenceName.StoreScreen)
+                Application.LoadLevel(SenceName.MenuSreen.ToString());
+        }
+
         if (_isPause)
         {
             return;
