@@ -103,7 +103,7 @@ namespace Example
         private void Slice(string name)
         {
             List<GameObject> targets = Engine.Find<FruitControl>(false)
-                .Where(f => f.FirstBeCut && (name == "*" ? f.IsInScreen && !Scenes.Bombs.Contains(f.ModeName) : GameHelper.Current.GetModeName(f.gameObject) == name && OnScreen(UnityEngine.Camera.main.WorldToScreenPoint(f.transform.position))))
+                .Where(f => f.FirstBeCut && f.IsInScreen && (name == "*" ? !Scenes.Bombs.Contains(f.ModeName) : GameHelper.Current.GetModeName(f.gameObject) == name))
                 .Select(f => f.gameObject).ToList();
             if (targets.Count == 0) throw new ArgumentException("nothing to slice named " + name);
             Slice(name == "*" ? targets.ToArray() : targets.Take(1).ToArray());

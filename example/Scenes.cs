@@ -13,6 +13,7 @@ namespace Example
     public static class Scenes
     {
         public static readonly string[] Bombs = { "ZhaDan", "ShiJianZD" };
+        private static readonly Vector3 AppJinInStore = new Vector3(50, 0, 0);
 
         public static void Register()
         {
@@ -48,7 +49,7 @@ namespace Example
                 Transform layer = Obj("FruitModeLayer").transform;
                 ModeFruit("DaoJu", layer, new Vector3(-50, 0, 0));
                 ModeFruit("ShanZu", layer, new Vector3(0, 0, 0));
-                ModeFruit("AppJin", layer, new Vector3(50, 0, 0));
+                ModeFruit("AppJin", layer, AppJinInStore);
                 ResourcesBar();
             });
             Engine.RegisterScene("PropsBuyScreen", () => Shop(true));
@@ -116,7 +117,7 @@ namespace Example
             Asset("Prefabs/Comm/ShopCanvas", store.gameObject);
             foreach (string name in new[] { "ShuiMiTao", "AppJin" })
             {
-                GameObject fruit = ModeFruit(name, null, name == "AppJin" ? new Vector3(50, 0, 0) : Vector3.zero);
+                GameObject fruit = ModeFruit(name, null, name == "AppJin" ? AppJinInStore : Vector3.zero);
                 Obj("Image", fruit.transform).AddComponent<SpriteRenderer>();
                 Asset(Config.PrefbHuanFruit + name, fruit);
             }
