@@ -107,7 +107,7 @@ namespace Example
             GameObject save = Asset("Prefabs/Effects/SaveObj", Obj("SaveObj"));
             Script<SaveController>("SavePanel", save.transform);
             Asset("Prefabs/Effects/OBJEnough", Script<NotEnoughController>("OBJEnough").gameObject);
-            Asset("Prefabs/Comm/MessageBox", Script<MsesageBox>("MessageBox").gameObject);
+            Asset("Prefabs/Comm/MessageBox", Script<MessageBox>("MessageBox").gameObject);
             StoreController store = Script<StoreController>("ShopCanvas");
             store.gameObject.AddComponent<EventSystem>();
             foreach (string id in new[] { "coins250000", "coins120000", "coins45000", "coins20000", "coins8000", "coins3000" })

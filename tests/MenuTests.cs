@@ -56,7 +56,7 @@ namespace Tests
             string shown = Game.Run("click MenuButtonClickEvent.OnRateUsBtnClick", "click MenuButtonClickEvent.OnGoRate", "click MenuButtonClickEvent.OnCloseRate");
             Assert.Contains("url: " + GameHelper.ReviewURL, shown);
             Assert.Equal(apples + 3, Config.Settings.AllGoldApp);
-            Assert.Equal("Congratulations! You have got 3 golden apples.", Game.Get("MsesageBox.Message.text"));
+            Assert.Equal("Congratulations! You have got 3 golden apples.", Game.Get("MessageBox.Message.text"));
 
             Game.Run("click MenuButtonClickEvent.OnRateUsBtnClick", "click MenuButtonClickEvent.OnGoRate", "click MenuButtonClickEvent.OnCloseRate");
             Assert.Equal(apples + 3, Config.Settings.AllGoldApp);

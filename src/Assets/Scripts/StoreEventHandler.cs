@@ -116,7 +116,7 @@ public class StoreEventHandler {
         Config.Settings.AllCoins += amountAdded;
         GlobalContext.Current.BuySuccesedFlag = 0;
         GameHelper.Current.SaveSettings();
-        MsesageBox.Show(string.Format("Congratulations! You have got {0} coins.", amountAdded), 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
+        MessageBox.Show(string.Format("Congratulations! You have got {0} coins.", amountAdded), 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
     }
     /// <summary>
     /// 虚拟物品更新
@@ -129,27 +129,27 @@ public class StoreEventHandler {
             case StoreData.GoldApple:
                 Config.Settings.AllGoldApp += amountAdded;
                 GlobalContext.Current.BuySuccesedFlag = 0;
-                MsesageBox.Show(string.Format("Congratulations! You have got {0} golden apples.", amountAdded), 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
+                MessageBox.Show(string.Format("Congratulations! You have got {0} golden apples.", amountAdded), 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
                 break;
             case StoreData.TimeRush:
                 Config.Settings.UnLockTimeRush = true;
                 GlobalContext.Current.BuySuccesedFlag = 1;
-                MsesageBox.Show("Congratulations! You have unlocked Time Rush mode.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
+                MessageBox.Show("Congratulations! You have unlocked Time Rush mode.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
                 break;
             case StoreData.Zen:
                 Config.Settings.UnLockZen = true;
                 GlobalContext.Current.BuySuccesedFlag = 11;
-                MsesageBox.Show("Congratulations! You have unlocked Zen mode.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
+                MessageBox.Show("Congratulations! You have unlocked Zen mode.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
                 break;
             case StoreData.RainbowBlade:
                 Config.Settings.KnifeList.Add(5);
                 GlobalContext.Current.BuySuccesedFlag = 2;
-                MsesageBox.Show("Congratulations! You have unlocked Rainbow Blade.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
+                MessageBox.Show("Congratulations! You have unlocked Rainbow Blade.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
                 break;
             case StoreData.WatermelonBlade:
                 Config.Settings.KnifeList.Add(19);
                 GlobalContext.Current.BuySuccesedFlag = 2;
-                MsesageBox.Show("Congratulations! You have unlocked Watermelon Blade.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
+                MessageBox.Show("Congratulations! You have unlocked Watermelon Blade.", 30, FontStyle.Normal, Color.white, new Color(0, 0, 0, 0.75f), 3f);
                 break;
         }
         GameHelper.Current.SaveSettings();

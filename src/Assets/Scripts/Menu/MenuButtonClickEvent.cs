@@ -235,7 +235,7 @@ public class MenuButtonClickEvent : MonoBehaviour
                 Config.Settings.IsRateUs = true;
                 Config.Settings.AllGoldApp += 3;
                 GameHelper.Current.SaveSettings();
-                MsesageBox.Show("Congratulations! You have got 3 golden apples.", 30, FontStyle.Normal, Color.white, new Color(0.0f, 0f, 0f, 0.7529412f), 3);
+                MessageBox.Show("Congratulations! You have got 3 golden apples.", 30, FontStyle.Normal, Color.white, new Color(0.0f, 0f, 0f, 0.7529412f), 3);
             }
         }
         gorate = false;

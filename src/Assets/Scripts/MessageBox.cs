@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 
-public class MsesageBox : MonoBehaviour
+public class MessageBox : MonoBehaviour
 {
     private static GameObject _prefab;
     public Image Background;
@@ -16,12 +16,12 @@ public class MsesageBox : MonoBehaviour
         }        
 
         var cloneObj = (GameObject)Instantiate(_prefab);        
-        var meesageBox = cloneObj.GetComponent<MsesageBox>();
-        meesageBox.Background.color = backgroundColor;
-        meesageBox.Message.text = message;
-        meesageBox.Message.color = textColor;
-        meesageBox.Message.fontSize = fontSize;
-        meesageBox.Message.fontStyle = fontStyle;
+        var messageBox = cloneObj.GetComponent<MessageBox>();
+        messageBox.Background.color = backgroundColor;
+        messageBox.Message.text = message;
+        messageBox.Message.color = textColor;
+        messageBox.Message.fontSize = fontSize;
+        messageBox.Message.fontStyle = fontStyle;
         Hashtable fadeArgs = new Hashtable
         {
             { "alpha", 0f },
