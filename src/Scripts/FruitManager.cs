@@ -334,7 +334,7 @@ public class FruitManager : PauseObject
         }
         if (PlayerControl.Current.PlayManagerState != PlayManagerState.Fire)
         {
-            GameObject clone = Instantiate(prefab, new Vector3(RandomHelper.GetFloat(minPosX, maxPosX), -80, 0),
+            GameObject clone = Instantiate(prefab, new Vector3(RandomHelper.GetFloat(minPosX, maxPosX), Config.FruitStartY, 0),
                                             Quaternion.Euler(RandomHelper.GetInt(-100, 100), RandomHelper.GetInt(-100, 100), RandomHelper.GetInt(-50, 50))) as GameObject;
             clone.transform.position = new Vector3(clone.transform.position.x, clone.transform.position.y, ZIndex);
             clone.transform.localScale = new Vector3(4, 4, 4) * FruitControl.FruitScale;

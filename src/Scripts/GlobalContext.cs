@@ -23,11 +23,11 @@ public class GlobalContext : MonoBehaviour
             SenceName csn = PaseStrToEnum<SenceName>(Application.loadedLevelName);
             if (Config.NoneBGMusicList.Contains(csn))//不播放背景音乐的场景
             {
-                AudioManager.Current.StopMusic("Audios/Background");
+                AudioManager.Current.StopMusic(Config.BGMusicPath);
             }
             else
             {
-                AudioManager.Current.PlayMusic("Audios/Background",true);
+                AudioManager.Current.PlayMusic(Config.BGMusicPath,true);
             }
             return csn;
         }

@@ -12,7 +12,7 @@ public class InitGameData : MonoBehaviour {
         Assets.Scripts.Helpers.GameHelper.Current.GetSettings();
         print("数据初始化完毕");
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        if (GameObject.Find("Player") == null)
+        if (GameObject.Find(Config.PlayerFlag) == null)
         {
             GameObject player = Instantiate(Resources.Load<GameObject>("Prefabs/" + Config.PlayerFlag), Vector3.zero, Quaternion.identity) as GameObject;
             player.name = Config.PlayerFlag;

@@ -148,7 +148,7 @@ public class PlayerControl : PauseObject
         TSHLG = Resources.Load<GameObject>("Prefabs/Effects/TSHLG");
         for (int i = 0; i < 7; i++)
         {
-            string path = "Prefabs/FoulWater/" + (i + 1);
+            string path = Config.WuZiPath + (i + 1);
             wuZiList.Add(Resources.Load<GameObject>(path));
         }
         ChangeDaoFeng();

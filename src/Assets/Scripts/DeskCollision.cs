@@ -6,7 +6,7 @@ public class DeskCollision : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        if (collision.gameObject.tag.Equals("Fruit"))
+        if (collision.gameObject.tag.Equals(Config.FruitFlag))
         {
             SphereCollider sb = collision.gameObject.GetComponent<SphereCollider>();
             BoxCollider b = collision.gameObject.GetComponent<BoxCollider>();

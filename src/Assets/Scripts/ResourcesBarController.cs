@@ -121,7 +121,7 @@ public class ResourcesBarController : MonoBehaviour
 
     public void OnCoins()
     {
-        AudioManager.Current.PlaySound(0);
+        AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
         GlobalContext.NeedHuanYuan = false;
 
         if ( storeController == null )
@@ -135,7 +135,7 @@ public class ResourcesBarController : MonoBehaviour
 
     public void OnTickets()
     {
-        AudioManager.Current.PlaySound(0);
+        AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public class ResourcesBarController : MonoBehaviour
 
     public void OnFruit()
     {
-        AudioManager.Current.PlaySound(0);
+        AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
         if ( isPropsSence )
@@ -170,7 +170,7 @@ public class ResourcesBarController : MonoBehaviour
 
     public void OnBomb()
     {
-        AudioManager.Current.PlaySound(0);
+        AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
         if ( isPropsSence )
@@ -185,7 +185,7 @@ public class ResourcesBarController : MonoBehaviour
 
     public void OnFeiBiao()
     {
-        AudioManager.Current.PlaySound(0);
+        AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
         if ( isPropsSence )
@@ -210,7 +210,7 @@ public class ResourcesBarController : MonoBehaviour
 
     public void OnTime()
     {
-        AudioManager.Current.PlaySound(0);
+        AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
         isPropsSence = PlayerControl.Current.CurrentScreenName == SenceName.PropsBuyScreen;
         GoProps_Knife();
         if ( isPropsSence )

@@ -71,7 +71,7 @@ public class PropsClickEvent : MonoBehaviour
     {
         currentInfo = info;
 
-        AudioManager.Current.PlaySound(0);
+        AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
         ReSetSelectBG();
         if (JiaGeObj != null)
         {

@@ -269,9 +269,9 @@ public class MenuButtonClickEvent : MonoBehaviour
         Config.Settings.MusicOpen = !Config.Settings.MusicOpen;
         btn_Music.image.sprite = (Config.Settings.MusicOpen ? music_ON : music_OFF);
         if (Config.Settings.MusicOpen)
-            AudioManager.Current.PlayMusic("Audios/Background", true);
+            AudioManager.Current.PlayMusic(Config.BGMusicPath, true);
         else
-            AudioManager.Current.StopMusic("Audios/Background");
+            AudioManager.Current.StopMusic(Config.BGMusicPath);
     }
 
     /// <summary>

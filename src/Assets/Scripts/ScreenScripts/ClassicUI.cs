@@ -27,9 +27,9 @@ public class ClassicUI : MonoBehaviour
         AudioManager.Current.PlaySound(AUDIO.UI_UPGRADE_BTN_CLICK);
         Config.Settings.MusicOpen = !Config.Settings.MusicOpen;
         if (Config.Settings.MusicOpen)
-            AudioManager.Current.PlayMusic("Audios/Background", true);
+            AudioManager.Current.PlayMusic(Config.BGMusicPath, true);
         else
-            AudioManager.Current.StopMusic("Audios/Background");
+            AudioManager.Current.StopMusic(Config.BGMusicPath);
     }
 
     public void OnSoundBtnClick()
