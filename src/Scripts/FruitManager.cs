@@ -121,7 +121,7 @@ public class FruitManager : PauseObject
     public float[] testGravity = new float[] { 8000f, 9000f };
     // 冰冻情况下测试重力
     public float[] testIceGravity = new float[] { 4000f, 5000f };
-    private void InitFruitNomalData(bool bdcj)
+    private void InitFruitNormalData(bool bdcj)
     {
         //1
         Line1XY = new float[] { 1.8f, 3.2f };
@@ -155,27 +155,27 @@ public class FruitManager : PauseObject
     void Start()
     {
         AllFruitDic.Clear();
-        InitFruitNomalData(false);
+        InitFruitNormalData(false);
         //根据业务场景确定创建几率
-        fruitGaiLv = Config.timRushFruitList.Select(item => item.NormalGaiLv).ToList();
-        FruitList = Config.timRushFruitList;
+        fruitGaiLv = Config.timeRushFruitList.Select(item => item.NormalGaiLv).ToList();
+        FruitList = Config.timeRushFruitList;
         PlayerControl.Current.ChangeManagerStateEvent += new EventHandler<PlayManagerStateArgs>(playerControl_ChangeManagerStateEvent);
         //根据业务场景确定创建几率
         switch (GlobalContext.Current.CurrentSenceName)
         {
             case SenceName.ClassicScreen:
-                fruitGaiLv = Config.classiFruitList.Select(item => item.NormalGaiLv).ToList();
-                FruitList = Config.classiFruitList;
+                fruitGaiLv = Config.classicFruitList.Select(item => item.NormalGaiLv).ToList();
+                FruitList = Config.classicFruitList;
                 FruitList.Add(new FruitInfo(27, "TSHuoLongG"));
                 break;
             case SenceName.TimeRushScreen:
-                fruitGaiLv = Config.timRushFruitList.Select(item => item.NormalGaiLv).ToList();
-                FruitList = Config.timRushFruitList;
+                fruitGaiLv = Config.timeRushFruitList.Select(item => item.NormalGaiLv).ToList();
+                FruitList = Config.timeRushFruitList;
                 FruitList.Add(new FruitInfo(27, "TSHuoLongG"));
                 break;
             case SenceName.DartsScreen:
-                fruitGaiLv = Config.darkFruitList.Select(item => item.NormalGaiLv).ToList();
-                FruitList = Config.darkFruitList;
+                fruitGaiLv = Config.dartsFruitList.Select(item => item.NormalGaiLv).ToList();
+                FruitList = Config.dartsFruitList;
                 break;
             case SenceName.ZenScreen:
                 fruitGaiLv = Config.zenFruitList.Select(item => item.NormalGaiLv).ToList();
@@ -206,13 +206,13 @@ public class FruitManager : PauseObject
         switch (e.ManagerState)
         {
             case PlayManagerState.Freeze:
-                InitFruitNomalData(true);
+                InitFruitNormalData(true);
                 break;
             case PlayManagerState.Normal:
-                InitFruitNomalData(false);
+                InitFruitNormalData(false);
                 break;
             case PlayManagerState.Fire:
-                InitFruitNomalData(false);
+                InitFruitNormalData(false);
                 break;
             default:
                 break;
@@ -432,7 +432,7 @@ public class FruitManager : PauseObject
     /// <summary>
     /// reset for new game
     /// </summary>
-    public void RestData()
+    public void ReSetData()
     {
         chuxiancount = 0;
         chuxianfruitcount = 1;
@@ -520,14 +520,14 @@ public class FruitManager : PauseObject
                     time_for_count_next = false;
                 }
                 // 出现有时候炸弹出现
-                bool b_capn = false;
+                bool bombCreated = false;
                 if (count_for_bomb < maxCountForBomb && (RandomHelper.GetInt(0, 10) < 5))
                 {
                     CreateBomb();
-                    b_capn = true;
+                    bombCreated = true;
                     count_for_bomb++;
                 }
-                if (!b_capn)
+                if (!bombCreated)
                 {
                     int ncreateCount = 1;
                     switch (GlobalContext.Current.CurrentSenceName)

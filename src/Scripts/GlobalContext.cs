@@ -10,7 +10,7 @@ public class GlobalContext : MonoBehaviour
     //注入准备好的创建对象
     public List<GameObject> FruitBeCreateList = new List<GameObject>();
     private static GlobalContext _current;
-    private static volatile bool _initailized = false;
+    private static volatile bool _initialized = false;
     public static bool StoreActive = false;
     public static bool NeedHuanYuan = false;
     public Vector3 FruitGravity = new Vector3(0, -150, 0);
@@ -20,7 +20,7 @@ public class GlobalContext : MonoBehaviour
     {
         get
         {
-            SenceName csn = PaseStrToEnum<SenceName>(Application.loadedLevelName);
+            SenceName csn = ParseStrToEnum<SenceName>(Application.loadedLevelName);
             if (Config.NoneBGMusicList.Contains(csn))//不播放背景音乐的场景
             {
                 AudioManager.Current.StopMusic(Config.BGMusicPath);
@@ -37,17 +37,17 @@ public class GlobalContext : MonoBehaviour
         get
         {
            
-            if (!_initailized)
+            if (!_initialized)
             {
                 GameObject globalGO = new GameObject("GlobalContext");
                 _current = globalGO.AddComponent<GlobalContext>();
                 DontDestroyOnLoad(globalGO);
-                _initailized = true;
+                _initialized = true;
             }
             return _current;
         }
     }
-    internal T PaseStrToEnum<T>(string beParseStr)
+    internal T ParseStrToEnum<T>(string beParseStr)
     {
         T tSenceName = (T)Enum.Parse(typeof(T), beParseStr, true);
         return tSenceName;

@@ -97,8 +97,8 @@ public class PlayerControl : PauseObject
                         appJin = Config.Settings.AllGoldApp;
                         bestScoreText.SetOneNumber(BestScore, 28);
                         appJinText.SetOneNumber(appJin, 28);
-                        camerShake = _currentGameSence.transform.GetChild(0).gameObject.AddComponent<ShakeObj>();
-                        camerShake.ShakeOkAction = ShakeOver;
+                        cameraShake = _currentGameSence.transform.GetChild(0).gameObject.AddComponent<ShakeObj>();
+                        cameraShake.ShakeOkAction = ShakeOver;
                         ScoreText.ReSet();
                     }
                     if (changeBackGround == null)
@@ -117,7 +117,7 @@ public class PlayerControl : PauseObject
         }
     }
 
-    private ShakeObj camerShake;
+    private ShakeObj cameraShake;
     private FireComboController fireComboController;
     private DefBombController defBombController;
 
@@ -501,8 +501,8 @@ public class PlayerControl : PauseObject
             };
             GameObject go = hitResult.collider.gameObject;
             modeName = GameHelper.Current.GetModeName(go);
-            FruitControl fcIt11 = go.GetComponent<FruitControl>();
-            if (fcIt11.FirstBeCut)
+            FruitControl fruitControl = go.GetComponent<FruitControl>();
+            if (fruitControl.FirstBeCut)
             {
                 if (currentScreenName.Equals(Config.AllScreenNameList[1]))
                 {
@@ -602,9 +602,9 @@ public class PlayerControl : PauseObject
                 {
                     GameObject cut = wuZiList[RandomHelper.GetInt(0, wuZiList.Count)];
                     int by = 1;
-                    fcIt11.FirstBeCut = false;
+                    fruitControl.FirstBeCut = false;
                     rayList.Add(cutPoint);
-                    fcIt11.FirstBeCut = false;
+                    fruitControl.FirstBeCut = false;
                     if (huaPosList.Count > 2)
                     {
                         tsDirVtc = huaPosList[huaPosList.Count - 1] - huaPosList[huaPosList.Count - 2];
@@ -613,21 +613,21 @@ public class PlayerControl : PauseObject
                         huaPosList.Clear();
                     }
 
-                    fcIt11.BeCut(cut, tsDirVtc, DaoGuang);
+                    fruitControl.BeCut(cut, tsDirVtc, DaoGuang);
 
-                    if (fcIt11.ModeName.Equals(Config.XIGUA.Name))
+                    if (fruitControl.ModeName.Equals(Config.XIGUA.Name))
                     {
                         AudioManager.Current.PlaySound(24);
                     }
-                    else if (fcIt11.ModeName.Equals(Config.QIEZI.Name) || fcIt11.ModeName.Equals(Config.BANANA.Name))
+                    else if (fruitControl.ModeName.Equals(Config.QIEZI.Name) || fruitControl.ModeName.Equals(Config.BANANA.Name))
                     {
                         AudioManager.Current.PlaySound(2);
                     }
-                    else if (fcIt11.ModeName.Equals(Config.APP_JIN.Name) || fcIt11.ModeName.Equals(Config.JIN_BI.Name))
+                    else if (fruitControl.ModeName.Equals(Config.APP_JIN.Name) || fruitControl.ModeName.Equals(Config.JIN_BI.Name))
                     {
                         AudioManager.Current.PlaySound(20);
                     }
-                    else if (fcIt11.ModeName.Equals(Config.HY_XIHONGSHI.Name))
+                    else if (fruitControl.ModeName.Equals(Config.HY_XIHONGSHI.Name))
                     {
                         AudioManager.Current.PlaySound(11);
                     }
@@ -636,25 +636,25 @@ public class PlayerControl : PauseObject
                         AudioManager.Current.PlaySound(1);
                     }
 
-                    if (fcIt11.ModeName.Equals(Config.ZHADAN.Name))
+                    if (fruitControl.ModeName.Equals(Config.ZHADAN.Name))
                     {
-                        if (fcIt11.Is_DefBomb)
+                        if (fruitControl.Is_DefBomb)
                         {
                             if (!tsDirVtc.Equals(Vector3.zero))
                             {
                                 tsDirVtc.Normalize();
-                                fcIt11.gameObject.rigidbody.AddForce(tsDirVtc * GiveDef_Bomb);
+                                fruitControl.gameObject.rigidbody.AddForce(tsDirVtc * GiveDef_Bomb);
                             }
-                            fcIt11.DefBombAction = DefBombBaoZhaPos;
+                            fruitControl.DefBombAction = DefBombBaoZhaPos;
                         }
-                        CutZhaDan(Config.ZHADAN.Name, fcIt11.Is_DefBomb);
+                        CutZhaDan(Config.ZHADAN.Name, fruitControl.Is_DefBomb);
                     }
-                    else if (fcIt11.ModeName.Equals(Config.SJZHADAN.Name))
+                    else if (fruitControl.ModeName.Equals(Config.SJZHADAN.Name))
                     {
                         CutZhaDan(Config.SJZHADAN.Name);
                         addTime_cutTime = _pos;
                     }
-                    else if (fcIt11.IsBDCLZ)
+                    else if (fruitControl.IsBDCLZ)
                     {
                         if (PlayManagerState != PlayManagerState.Freeze)
                         {
@@ -662,7 +662,7 @@ public class PlayerControl : PauseObject
                             StartCoroutine("YanChiChangeState", PlayManagerState.Freeze);
                         }
                     }
-                    else if (fcIt11.ModeName.Equals(Config.HY_XIHONGSHI.Name))
+                    else if (fruitControl.ModeName.Equals(Config.HY_XIHONGSHI.Name))
                     {
                         if (PlayManagerState != PlayManagerState.Fire)
                         {
@@ -670,30 +670,30 @@ public class PlayerControl : PauseObject
                             StartCoroutine("YanChiChangeState", PlayManagerState.Fire);
                         }
                     }
-                    else if (fcIt11.ModeName.Equals(Config.APP_JIN.Name) && Config.PlayScreenNameList.Contains(currentScreenName))
+                    else if (fruitControl.ModeName.Equals(Config.APP_JIN.Name) && Config.PlayScreenNameList.Contains(currentScreenName))
                     {
                         AddGameGoldenApp();
                     }
-                    else if (fcIt11.ModeName.Equals(Config.JIN_BI.Name))
+                    else if (fruitControl.ModeName.Equals(Config.JIN_BI.Name))
                     {
                         AddGameCoins();
                     }
-                    else if (fcIt11.ModeName.Equals(Config.JIASHI.Name))
+                    else if (fruitControl.ModeName.Equals(Config.JIASHI.Name))
                     {//增加时间
                         LostWeightController.ShowCutTimeMsg("+10", _pos, _effectCanvas.GetChild(0).transform);
                         TimeCut(10, false);
                     }
-                    else if (fcIt11.ModeName.Equals(Config.TSHUOLONGGUO.Name))
+                    else if (fruitControl.ModeName.Equals(Config.TSHUOLONGGUO.Name))
                     {
                         by = 6;
                         CutTSHLGEffect();
                         LostWeightController.ShowNormalMsg("+6", _pos, _effectCanvas.GetChild(0).transform);
                     }
-                    if (!fcIt11.ModeName.Equals(Config.SJZHADAN.Name) && !fcIt11.ModeName.Equals(Config.ZHADAN.Name) && !fcIt11.ModeName.Equals(Config.JIN_BI.Name) && !fcIt11.ModeName.Equals(Config.APP_JIN.Name) && !fcIt11.ModeName.Equals(Config.JIASHI.Name))
+                    if (!fruitControl.ModeName.Equals(Config.SJZHADAN.Name) && !fruitControl.ModeName.Equals(Config.ZHADAN.Name) && !fruitControl.ModeName.Equals(Config.JIN_BI.Name) && !fruitControl.ModeName.Equals(Config.APP_JIN.Name) && !fruitControl.ModeName.Equals(Config.JIASHI.Name))
                     {
                         AddScore(by);
                     }
-                    if (!fcIt11.Is_DefBomb)
+                    if (!fruitControl.Is_DefBomb)
                     {
                         DestroyImmediate(go);
                     }
@@ -723,12 +723,12 @@ public class PlayerControl : PauseObject
             if (strName.Equals(Config.ZHADAN.Name))
             {
                 IsBombOver = true;
-                camerShake.Shake(false);
+                cameraShake.Shake(false);
             }
             else
             {
                 SJZhaDan = true;
-                camerShake.Shake(false);
+                cameraShake.Shake(false);
             }
         }
     }
@@ -736,7 +736,7 @@ public class PlayerControl : PauseObject
     void DefBombBaoZhaPos(Vector3 vtc)
     {
         bombVector = vtc;
-        camerShake.Shake(true);
+        cameraShake.Shake(true);
         Config.Settings.AllDefBombs--;
         if (Config.Settings.AllDefBombs <= 0)
         {
@@ -856,7 +856,7 @@ public class PlayerControl : PauseObject
         ChangeGameState(GameState.Play);
         ChangeBackGround(PlayManagerState.Normal);
         ScoreText.ReSet();
-        FruitManager.RestData();
+        FruitManager.ReSetData();
         foreach (GameObject obj in GlobalContext.Current.FruitBeCreateList)
         {
             DestroyImmediate(obj);
@@ -928,7 +928,7 @@ public class PlayerControl : PauseObject
                     }
                     break;
                 case SenceName.TimeRushScreen:
-                    if (ScoreText.CurrentNumber >= int.Parse(Config.UnlockDarks[0]) || ScoreText.CurrentNumber >= int.Parse(Config.UnlockZen[0]))
+                    if (ScoreText.CurrentNumber >= int.Parse(Config.UnlockDarts[0]) || ScoreText.CurrentNumber >= int.Parse(Config.UnlockZen[0]))
                     {
                         Config.Settings.PlayTimeRushTimes++;
                     }

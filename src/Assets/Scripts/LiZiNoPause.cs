@@ -8,7 +8,7 @@ public class LiZiNoPause : MonoBehaviour
 	private ParticleEmitter particleEmitter;
 	private ParticleRenderer particleRenderer;
 	private ParticleSystem particleSystem;
-	private ParticleAnimator parcticleAnimator;
+	private ParticleAnimator particleAnimator;
 	List<Color> ColorList = new List<Color>();
     public bool isFruit;
 	public int ColorType;
@@ -17,7 +17,7 @@ public class LiZiNoPause : MonoBehaviour
 	void Start ()
 	{
         
-		parcticleAnimator = GetComponent<ParticleAnimator> ();
+		particleAnimator = GetComponent<ParticleAnimator> ();
 		particleEmitter = GetComponent<ParticleEmitter> ();
 		particleSystem = GetComponent<ParticleSystem> ();
 		particleRenderer = GetComponent<ParticleRenderer> ();
@@ -25,7 +25,7 @@ public class LiZiNoPause : MonoBehaviour
 		particleEmitter.maxSize = 4.0f;
 		particleEmitter.minEnergy = PlayerControl.Current.PS_MinLiveTime;
 		particleEmitter.maxEnergy = PlayerControl.Current.PS_MaxLiveTime;
-        parcticleAnimator.sizeGrow = RandomHelper.GetFloat(-0.5f, -0.3f);
+        particleAnimator.sizeGrow = RandomHelper.GetFloat(-0.5f, -0.3f);
 		if (ColorType == 1) {
 			ColorList.Add (new Color (252.0f / 255.0f, 237.0f / 255.0f, 0.0f / 255.0f));
 			ColorList.Add (new Color (255.0f / 255.0f, 0.0f / 255.0f, 0.0f / 255.0f));
@@ -81,7 +81,7 @@ public class LiZiNoPause : MonoBehaviour
 
 		if (!isFruit) {
 			
-			parcticleAnimator.sizeGrow = -0.2f;
+			particleAnimator.sizeGrow = -0.2f;
 			particleEmitter.rndVelocity = new Vector3 (RandomHelper.GetFloat (15, 20), RandomHelper.GetFloat (15, 20), RandomHelper.GetFloat (15, 20));
 			particleEmitter.minEnergy = PlayerControl.Current.PS_MinLiveTime;
 			particleEmitter.maxEnergy = PlayerControl.Current.PS_MaxLiveTime;

@@ -17,9 +17,9 @@ public class LostWeightController : MonoBehaviour
     static LostWeightController _controller = null;
 
 
-    private void SetLostInfo(int lostNumer)
+    private void SetLostInfo(int lostNumber)
     {
-        WeightNumber.text = lostNumer.ToString();
+        WeightNumber.text = lostNumber.ToString();
         KG_LB.text = Config.Settings.IsKG ? "KG" : "LB";
         KG_LB.GetComponent<RectTransform>().localPosition = new Vector3(35, -14, 0);
         ScaleEffect(Vector3.one * 1.2f, "ToShow");
@@ -123,54 +123,54 @@ public class LostWeightController : MonoBehaviour
     /// </summary>
     /// <param name="lostNumber"></param>
     /// <param name="pos"></param>
-    public static void ShowLostWeightMsg(int lostNumber, Vector3 pos, Transform parentTranform)
+    public static void ShowLostWeightMsg(int lostNumber, Vector3 pos, Transform parentTransform)
     {
         if ( _instance == null )
         {
             _instance = Instantiate(Resources.Load<GameObject>("Prefabs/Effects/LostObj"),
                                     pos + new Vector3(0, RandomHelper.GetFloat(100, 180), 0), Quaternion.identity) as GameObject;
             _controller = _instance.GetComponent<LostWeightController>();
-            if ( parentTranform != null )
+            if ( parentTransform != null )
             {
-                _instance.transform.SetParent(parentTranform);
+                _instance.transform.SetParent(parentTransform);
             }
         }
         _controller.SetLostInfo(lostNumber);
     }
 
-    public static void ShowCutTimeMsg(string cutTime, Vector3 pos, Transform parentTranform)
+    public static void ShowCutTimeMsg(string cutTime, Vector3 pos, Transform parentTransform)
     {
-        CreatePrefab(pos, parentTranform);
+        CreatePrefab(pos, parentTransform);
 
         _controller.SetCutTimeInfo(cutTime);
     }
 
-    public static void ShowNormalMsg(string score, Vector3 pos, Transform parentTranform)
+    public static void ShowNormalMsg(string score, Vector3 pos, Transform parentTransform)
     {
-        CreatePrefab(pos, parentTranform);
+        CreatePrefab(pos, parentTransform);
 
         _controller.SetNormalMsg(score);
     }
 
-    public static void ShowTimeUp(Vector3 pos, Transform parentTranform)
+    public static void ShowTimeUp(Vector3 pos, Transform parentTransform)
     {
-        CreatePrefab(pos, parentTranform);
+        CreatePrefab(pos, parentTransform);
 
         _controller.SetTimeUp();
     }
 
-    private static void CreatePrefab(Vector3 pos, Transform parentTranform)
+    private static void CreatePrefab(Vector3 pos, Transform parentTransform)
     {
         if ( _instance == null )
         {
             _instance = Instantiate(Resources.Load<GameObject>("Prefabs/Effects/LostObj")) as GameObject;
             _controller = _instance.GetComponent<LostWeightController>();
-            if ( parentTranform != null )
+            if ( parentTransform != null )
             {
-                _instance.transform.SetParent(parentTranform);
+                _instance.transform.SetParent(parentTransform);
             }
-            RectTransform tect = _instance.GetComponent<RectTransform>();
-            tect.localPosition = pos;
+            RectTransform rect = _instance.GetComponent<RectTransform>();
+            rect.localPosition = pos;
         }
         _controller.yanChi = 0.8f;
     }

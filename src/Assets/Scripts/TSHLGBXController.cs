@@ -4,7 +4,7 @@ using System.Collections;
 public class TSHLGBXController : MonoBehaviour
 {
     SpriteRenderer spriteRender;
-    RectTransform tect;
+    RectTransform rect;
     private bool CanStart = false;
     private float maxScal = 20;
     private float Opacity = 1;
@@ -19,16 +19,16 @@ public class TSHLGBXController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        tect = this.GetComponent<RectTransform>();
-        tect.localScale = Vector3.zero;
+        rect = this.GetComponent<RectTransform>();
+        rect.localScale = Vector3.zero;
         CanStart = true;
 
         spriteRender = this.GetComponent<SpriteRenderer>();
 
-        StatEffect(new Vector3(10, 10, 10), "EffectOk1", 0.35f);
+        StartEffect(new Vector3(10, 10, 10), "EffectOk1", 0.35f);
     }
 
-    void StatEffect(Vector3 scale, string completeMethod, float time)
+    void StartEffect(Vector3 scale, string completeMethod, float time)
     {
         Hashtable ht = new Hashtable();
         ht.Add("ignoretimescale", true);
@@ -58,7 +58,7 @@ public class TSHLGBXController : MonoBehaviour
             if ( DestoryTime > 0.01f )
             {
                 DestoryTime = 0;
-                StatEffect(new Vector3(18, 18, 18), "EffectOk2", 0.1f);
+                StartEffect(new Vector3(18, 18, 18), "EffectOk2", 0.1f);
                 EffectOk = 2;
             }
         }

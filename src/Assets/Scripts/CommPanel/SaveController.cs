@@ -16,7 +16,7 @@ public class SaveController : MonoBehaviour {
     public Text Txt_Need;
     
     
-    int needGodApp;
+    int needGoldApp;
     bool _canStart;
     private System.Action<bool> _callAction;
     [HideInInspector]
@@ -35,11 +35,11 @@ public class SaveController : MonoBehaviour {
     /// </summary>
     public void OnSaveMe()
     {
-        int res = Config.Settings.AllGoldApp - needGodApp;
+        int res = Config.Settings.AllGoldApp - needGoldApp;
         if (res >= 0)
         {
             IsActive = false;
-            Config.Settings.AllGoldApp -= needGodApp;
+            Config.Settings.AllGoldApp -= needGoldApp;
             _callAction(true);
             _instance.transform.parent.gameObject.SetActive(false);
             GameHelper.Current.SaveSettings();
@@ -75,11 +75,11 @@ public class SaveController : MonoBehaviour {
     void StoreCallBack(int flag)
     {
         
-        int res = Config.Settings.AllGoldApp - needGodApp;
+        int res = Config.Settings.AllGoldApp - needGoldApp;
         if (res >= 0)
         {
             IsActive = false;
-            Config.Settings.AllGoldApp -= needGodApp;
+            Config.Settings.AllGoldApp -= needGoldApp;
             _callAction(true);
             _instance.transform.parent.gameObject.SetActive(false);
             GameHelper.Current.SaveSettings();
@@ -114,8 +114,8 @@ public class SaveController : MonoBehaviour {
         IsActive = true;
         Config.Settings.SaveMeTimes++;
         _controller.Txt_Total.text = Config.Settings.AllGoldApp.ToString();
-        _controller.needGodApp = (int)Mathf.Pow(2f, Config.Settings.SaveMeTimes-1);
-        _controller.Txt_Need.text = _controller.needGodApp.ToString();
+        _controller.needGoldApp = (int)Mathf.Pow(2f, Config.Settings.SaveMeTimes-1);
+        _controller.Txt_Need.text = _controller.needGoldApp.ToString();
         _controller._callAction = _callBackOk;
         Init();
     }

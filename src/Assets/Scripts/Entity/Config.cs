@@ -62,15 +62,15 @@ public class Config
 
     public static Dictionary<string, FruitInfo> allFruitDic;
 
-    public static List<FruitInfo> classiFruitList;
-    public static List<FruitInfo> timRushFruitList;
+    public static List<FruitInfo> classicFruitList;
+    public static List<FruitInfo> timeRushFruitList;
     public static List<FruitInfo> zenFruitList;
-    public static List<FruitInfo> darkFruitList;
+    public static List<FruitInfo> dartsFruitList;
     public static Dictionary<int, List<FruitInfo>> actionFruitDic;
 
     public static string[] UnlockID;
     public static string[] UnlockTimeRush;
-    public static string[] UnlockDarks;
+    public static string[] UnlockDarts;
     public static string[] UnlockZen;
     public static string[] UnlockAction;
     public static string UnlockSence;
@@ -377,7 +377,7 @@ public class Config
             {CHONGZI.Name,CHONGZI}
         };
 
-        classiFruitList = new List<FruitInfo>()
+        classicFruitList = new List<FruitInfo>()
         {
             new FruitInfo(1,"App"){ SelfWeight=3,NormalGaiLv=11,Fire_GaiLv=10 },
             new FruitInfo(2,"AppJin"){ NormalGaiLv=0.5f,Fire_GaiLv=0.5f },
@@ -407,7 +407,7 @@ public class Config
             new FruitInfo(33,"ZhaDan"){  },
         };
 
-        timRushFruitList = new List<FruitInfo>()
+        timeRushFruitList = new List<FruitInfo>()
         {
             new FruitInfo(14,"JiaShi"){  },
             new FruitInfo(1,"App"){NormalGaiLv=11,Fire_GaiLv=10 },
@@ -465,7 +465,7 @@ public class Config
             new FruitInfo(32,"YeZi"){ NormalGaiLv=10,Fire_GaiLv=10 },
         };
 
-        darkFruitList = new List<FruitInfo>()
+        dartsFruitList = new List<FruitInfo>()
         {
             new FruitInfo(1,"App"){ SelfWeight=3,NormalGaiLv=11,Fire_GaiLv=10 },
             new FruitInfo(2,"AppJin"){ NormalGaiLv=0.5f,Fire_GaiLv=0.5f },
@@ -574,7 +574,7 @@ public class Config
 
         UnlockID = new string[] { "com.melrarel.fruit.mode.1", "com.melrarel.fruit.mode.2", "com.melrarel.fruit.blade.1", "com.melrarel.fruit.blade.2" };
         UnlockTimeRush = new string[] { "350", "10", "Classic", "Time Rush" };
-        UnlockDarks = new string[] { "500", "20", "Time Rush", "Darks" };
+        UnlockDarts = new string[] { "500", "20", "Time Rush", "Darks" };
         UnlockZen = new string[] { "500", "20", "Time Rush", "Zen" };
         UnlockAction = new string[] { "350", "30", "Classic", "Action" };
         UnlockSence = " Reach {0} points {1} times in {2} mode to unlock {3} mode,left {4} times";

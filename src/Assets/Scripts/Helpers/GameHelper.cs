@@ -59,7 +59,7 @@ namespace Assets.Scripts.Helpers
                     unlock = Config.UnlockTimeRush;
                     break;
                 case SenceName.DartsScreen:
-                    unlock = Config.UnlockDarks;
+                    unlock = Config.UnlockDarts;
                     break;
                 case SenceName.ZenScreen:
                     unlock = Config.UnlockZen;

@@ -21,7 +21,7 @@ public class UnlockMessage : MonoBehaviour
         unlockMsg = objUnlock.GetComponentInChildren<Text>();
     }
 
-    public void ShowUnlockMessage(SenceName senceName, int neeTimes)
+    public void ShowUnlockMessage(SenceName senceName, int needTimes)
     {
         PauseController.Pause();
         btnTry.gameObject.SetActive(false);
@@ -30,21 +30,21 @@ public class UnlockMessage : MonoBehaviour
         if (senceName == SenceName.DartsScreen)
         {
             btnTry.gameObject.SetActive(true);
-            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockDarks[0], Config.UnlockDarks[1], Config.UnlockDarks[2], Config.UnlockDarks[3], neeTimes);
+            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockDarts[0], Config.UnlockDarts[1], Config.UnlockDarts[2], Config.UnlockDarts[3], needTimes);
         }
         else if (senceName == SenceName.ActionScreen)
         {
-            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockAction[0], Config.UnlockAction[1], Config.UnlockAction[2], Config.UnlockAction[3], neeTimes);
+            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockAction[0], Config.UnlockAction[1], Config.UnlockAction[2], Config.UnlockAction[3], needTimes);
         }
         else if (senceName == SenceName.TimeRushScreen)
         {
             goodsID = "TimeRush";
-            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockTimeRush[0], Config.UnlockTimeRush[1], Config.UnlockTimeRush[2], Config.UnlockTimeRush[3], neeTimes);
+            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockTimeRush[0], Config.UnlockTimeRush[1], Config.UnlockTimeRush[2], Config.UnlockTimeRush[3], needTimes);
         }
         else if (senceName == SenceName.ZenScreen)
         {
             goodsID = "Zen";
-            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockZen[0], Config.UnlockZen[1], Config.UnlockZen[2], Config.UnlockZen[3], neeTimes);
+            unlockMsg.text = string.Format(Config.UnlockSence, Config.UnlockZen[0], Config.UnlockZen[1], Config.UnlockZen[2], Config.UnlockZen[3], needTimes);
         }
         Hashtable args = new Hashtable();
         args.Add("ignoretimescale", true);
