@@ -159,7 +159,7 @@ public class FruitManager : PauseObject
         //根据业务场景确定创建几率
         fruitGaiLv = Config.timeRushFruitList.Select(item => item.NormalGaiLv).ToList();
         FruitList = Config.timeRushFruitList;
-        PlayerControl.Current.ChangeManagerStateEvent += new EventHandler<PlayManagerStateArgs>(playerControl_ChangeManagerStateEvent);
+        PlayerControl.Current.ChangeManagerStateEvent += playerControl_ChangeManagerStateEvent;
         //根据业务场景确定创建几率
         switch (GlobalContext.Current.CurrentSenceName)
         {
@@ -226,7 +226,7 @@ public class FruitManager : PauseObject
     }
     void OnDisable()
     {
-        PlayerControl.Current.ChangeManagerStateEvent -= new EventHandler<PlayManagerStateArgs>(playerControl_ChangeManagerStateEvent);
+        PlayerControl.Current.ChangeManagerStateEvent -= playerControl_ChangeManagerStateEvent;
     }
     /// <summary>
     /// 创建指定数目的水果
@@ -377,8 +377,7 @@ public class FruitManager : PauseObject
             clone.transform.localScale = new Vector3(4, 4, 4) * FruitControl.FruitScale;
             clone.transform.position = new Vector3(clone.transform.position.x, clone.transform.position.y, ZIndex);
             clone.rigidbody.AddForce(fireModeVecity.x * 1000, fireModeVecity.y * 300, 0);
-            FruitControl tFruitControls = clone.GetComponentInChildren<FruitControl>();
-            tFruitControls.FireTan = isFireLine123;
+            clone.GetComponentInChildren<FruitControl>().FireTan = isFireLine123;
             GlobalContext.Current.FruitBeCreateList.Add(clone);
         }
         _number++;
@@ -619,7 +618,7 @@ public class FruitManager : PauseObject
     }
     private float TimeForChuXian()
     {
-        return 5f * (float)Math.Pow(10, (-((float)chuxiancount/100f)));//前快后慢
+        return 5f * (float)Math.Pow(10, (-(chuxiancount/100f)));//前快后慢
     }
     /// <summary>
     /// 每波最大出现油桶与炸弹数

@@ -32,11 +32,11 @@ public class GameOverController : MonoBehaviour {
         if (!PlayerControl.Current.AddCoins)
         {
             PlayerControl.Current.AddCoins = true;
-            int tOrgCoins =(int)Math.Round((float)PlayerControl.Current.CurrentScore * 0.1f);
+            int tOrgCoins =(int)Math.Round(PlayerControl.Current.CurrentScore * 0.1f);
             if (tOrgCoins > 0)
             {
                 Config.Settings.AllCoins += tOrgCoins;
-                rbc.AddEffect(0, "+" + tOrgCoins.ToString());
+                rbc.AddEffect(0, "+" + tOrgCoins);
                 rbc.ReBindData();
             }
         }

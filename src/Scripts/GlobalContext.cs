@@ -49,7 +49,6 @@ public class GlobalContext : MonoBehaviour
     }
     internal T ParseStrToEnum<T>(string beParseStr)
     {
-        T tSenceName = (T)Enum.Parse(typeof(T), beParseStr, true);
-        return tSenceName;
+        return (T)Enum.Parse(typeof(T), beParseStr, true);
     }
 }

@@ -157,7 +157,6 @@ public class PlayerControl : PauseObject
     public void ChangeDaoFeng()
     {
         DaoFeng = DaoFengArray[Config.Settings.DaoFengCurrentIndex];
-        DaoFengDestory index = DaoFeng.GetComponent<DaoFengDestory>();
     }
 
     //Lost满层
@@ -223,7 +222,7 @@ public class PlayerControl : PauseObject
             gameRunTime += offset;
             if (gameRunTime > Config.SenceDataDic[CurrentScreenName].MaxTime)
             {
-                gameRunTime = (int)(Config.SenceDataDic[CurrentScreenName].MaxTime);
+                gameRunTime = Config.SenceDataDic[CurrentScreenName].MaxTime;
             }
             Config.Settings.AllSuperTimes--;
             if (Config.Settings.AllSuperTimes <= 0)
@@ -400,10 +399,9 @@ public class PlayerControl : PauseObject
                 fireComboController.SetHitsNumber(1, _effectCanvas);
             }
             else {
-                int score = add;
                 if (ScoreText != null)
                 {
-                    ScoreText.SetNumber(score, 28);
+                    ScoreText.SetNumber(add, 28);
                     IfBest();
                 }
             }
@@ -705,7 +703,7 @@ public class PlayerControl : PauseObject
         {
             dfTime = 0;
             dfJianTime = RandomHelper.GetFloat(0.01f, 0.05f);
-            GameObject dfIt = Instantiate(DaoFeng, transform.position, new Quaternion()) as GameObject;
+            Instantiate(DaoFeng, transform.position, new Quaternion());
         }
     }
 
@@ -750,7 +748,7 @@ public class PlayerControl : PauseObject
 
     void CutTSHLGEffect()
     {
-        GameObject go = Instantiate(TSHLG, _pos, new Quaternion()) as GameObject;
+        Instantiate(TSHLG, _pos, new Quaternion());
         TSHLGCut(_pos);
         Config.Settings.AllSuperFruits--;
         if (Config.Settings.AllSuperFruits <= 0)
@@ -764,7 +762,7 @@ public class PlayerControl : PauseObject
     void ShakeOver(bool isDefBomb)
     {
         AudioManager.Current.PlaySound(3);
-        GameObject go = Instantiate(BaoZha, isDefBomb ? bombVector : _pos, new Quaternion()) as GameObject;
+        Instantiate(BaoZha, isDefBomb ? bombVector : _pos, new Quaternion());
         if (!isDefBomb && !SJZhaDan)
         {
             IsBombOver = true;

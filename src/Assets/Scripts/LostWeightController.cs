@@ -27,7 +27,7 @@ public class LostWeightController : MonoBehaviour
 
     private void SetCutTimeInfo( string cutTime )
     {
-        WeightNumber.text = cutTime.ToString();
+        WeightNumber.text = cutTime;
         KG_LB.text = "s";
         if ( cutTime.Contains("+") )
         {
@@ -52,7 +52,7 @@ public class LostWeightController : MonoBehaviour
     private void SetNormalMsg(string msg)
     {
         WeightNumber.color = new Color(72, 0, 255, 255) / 255;
-        WeightNumber.text = msg.ToString();
+        WeightNumber.text = msg;
         KG_LB.text = string.Empty;
         ScaleEffect(Vector3.one * 1.2f, "ToShow");
         WeightNumber.GetComponent<RectTransform>().sizeDelta = new Vector2(300, 100);
@@ -163,7 +163,7 @@ public class LostWeightController : MonoBehaviour
     {
         if ( _instance == null )
         {
-            _instance = Instantiate(Resources.Load<GameObject>("Prefabs/Effects/LostObj")) as GameObject;
+            _instance = Instantiate(Resources.Load<GameObject>("Prefabs/Effects/LostObj"));
             _controller = _instance.GetComponent<LostWeightController>();
             if ( parentTransform != null )
             {

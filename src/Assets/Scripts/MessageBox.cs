@@ -15,7 +15,7 @@ public class MessageBox : MonoBehaviour
             _prefab = Resources.Load<GameObject>("Prefabs/Comm/MessageBox");
         }        
 
-        var cloneObj = (GameObject)Instantiate(_prefab);        
+        var cloneObj = Instantiate(_prefab);        
         var messageBox = cloneObj.GetComponent<MessageBox>();
         messageBox.Background.color = backgroundColor;
         messageBox.Message.text = message;

@@ -20,7 +20,7 @@ public class UnityWebViewManager : MonoBehaviour {
         Instance = this;
         var go = new GameObject();
         go.name = "UnityWebView";
-        webViewObject = (WebViewObject)go.AddComponent<WebViewObject>();
+        webViewObject = go.AddComponent<WebViewObject>();
         webViewObject.Init((msg) =>
         {
             ActionFromWeb(msg);
@@ -84,8 +84,7 @@ public class UnityWebViewManager : MonoBehaviour {
             string con = Dic["utmContent"].ToString();
             string ca = Dic["utmCampaign"].ToString();
             string anid = Dic["anid"].ToString();
-            string url = string.Empty;
-			url = "https://play.google.com/store/apps/details?id="+p+"&referrer=utm_source%3D"+s+"%26utm_medium%3D"+m+"%26utm_term%3D"+te+"%26utm_content%3D"+con+"%26utm_campaign%3D"+ca+"%26anid%3D"+anid;
+            string url = "https://play.google.com/store/apps/details?id="+p+"&referrer=utm_source%3D"+s+"%26utm_medium%3D"+m+"%26utm_term%3D"+te+"%26utm_content%3D"+con+"%26utm_campaign%3D"+ca+"%26anid%3D"+anid;
             if (!string.IsNullOrEmpty(url)) {
                 Application.OpenURL(url);
             }

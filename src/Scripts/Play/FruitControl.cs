@@ -76,16 +76,14 @@ public class FruitControl:PauseObject
                     fingerDirection = new Vector3(1, 1, 0);
                 }
                 force = RandomHelper.GetInt(3800, 4500);
-                GameObject oA = null;
-                GameObject oB = null;
-                oA = Instantiate(leftOBJ, transform.position, leftOBJ.transform.rotation) as GameObject;
+                GameObject oA = Instantiate(leftOBJ, transform.position, leftOBJ.transform.rotation) as GameObject;
                 oA.rigidbody.AddForce(fingerDirection * force * speed); //刀砍力代相应向量
                 oA.rigidbody.AddTorque(new Vector3(0, 0, torque)); //扭力
                 oA.transform.rotation = gameObject.transform.rotation;
                 oA.transform.localScale = new Vector3(4, 4, 4) * FruitScale;
                 oA.transform.Rotate(new Vector3(_rotDir, _rotDir, _rotDir) * 50 * Time.deltaTime);
 
-                oB = Instantiate(rightOBJ, transform.position, rightOBJ.transform.rotation) as GameObject;
+                GameObject oB = Instantiate(rightOBJ, transform.position, rightOBJ.transform.rotation) as GameObject;
                 oB.rigidbody.AddForce(-fingerDirection * force * speed); //刀砍力代相应向量
                 oB.rigidbody.AddTorque(new Vector3(0, 0, -torque)); //扭力
                 oB.transform.Rotate(new Vector3(_rotDir, _rotDir, _rotDir) * 50 * Time.deltaTime);
@@ -125,8 +123,7 @@ public class FruitControl:PauseObject
                 {
                     jia = Mathf.PI/2.0f - jia;
                 }
-                GameObject go = (GameObject) Instantiate(DaoGuang, transform.position, new Quaternion(0, 0, 0, 0));
-                DaoGuangController dd = go.GetComponent<DaoGuangController>();
+                Instantiate(DaoGuang, transform.position, new Quaternion(0, 0, 0, 0));
             }
         }
     }
@@ -171,8 +168,7 @@ public class FruitControl:PauseObject
         {
             if (_screen.x > Screen.width || _screen.x < 0 || _screen.y > Screen.height || _screen.y < 0)
             {
-                Vector3 vScreen = _screen;
-                print("偏转炸弹除了屏幕了------" + vScreen);
+                print("偏转炸弹除了屏幕了------" + _screen);
                DefBombAction(new Vector3(transform.position.x, transform.position.y, 0));
                DestroyObject(gameObject,1f);
                DefBombAction = null;

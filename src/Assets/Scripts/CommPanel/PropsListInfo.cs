@@ -27,7 +27,7 @@ public class PropsListInfo : MonoBehaviour {
             for (int index = 0; index < Config.GoodsKnifeList.Count; index++)
             {
                 PropsInfo pInfo = Config.GoodsKnifeList[index];
-                GameObject itemObj = Instantiate(CreatePrefabs) as GameObject;
+                GameObject itemObj = Instantiate(CreatePrefabs);
                 itemObj.transform.GetChild(1).GetComponent<Image>().sprite = KifeTitleImage[pInfo.P_ID];
                 itemObj.GetComponentInChildren<Text>().text = pInfo.P_Title;
                 if (Config.Settings.KnifeList.Contains(pInfo.P_ID))
@@ -52,7 +52,7 @@ public class PropsListInfo : MonoBehaviour {
 
             for (int i = 0; i < Config.GoodsBGList.Count; i++)
             {
-                GameObject itemObj = Instantiate(CreatePrefabs) as GameObject;
+                GameObject itemObj = Instantiate(CreatePrefabs);
                 PropsInfo pInfo = Config.GoodsBGList[i];
                 itemObj.transform.GetChild(1).GetComponent<Image>().sprite = BGTitleImage[pInfo.P_ID];
                 if (Config.Settings.BGList.Contains(pInfo.P_ID))
@@ -71,7 +71,7 @@ public class PropsListInfo : MonoBehaviour {
                 nb.onClick.AddListener(() => { propsEvent.ButtonClick(pInfo); });
                 Config.ScrollList.Add(pInfo);
             }
-            GameObject comingObj = Instantiate(ComingSoon) as GameObject;
+            GameObject comingObj = Instantiate(ComingSoon);
             comingObj.transform.SetParent(ButtonPanel.transform);
             comingObj.transform.localScale = new Vector3(1, 1, 1);
             RectTransform comingRect = comingObj.GetComponent<RectTransform>();
@@ -93,7 +93,7 @@ public class PropsListInfo : MonoBehaviour {
         {
             for (int i = 0; i < Config.PropsList.Count; i++)
             {
-                GameObject itemObj = Instantiate(CreatePrefabs) as GameObject;
+                GameObject itemObj = Instantiate(CreatePrefabs);
                 PropsInfo pInfo = Config.PropsList[i];
                 itemObj.transform.GetChild(2).GetComponent<Image>().transform.localScale = Vector3.zero;
                 itemObj.transform.GetChild(1).GetComponent<Image>().sprite = PropsTitleImage[pInfo.P_ID];
@@ -109,7 +109,7 @@ public class PropsListInfo : MonoBehaviour {
                 nb.onClick.AddListener(() => { propsEvent.ButtonClick(pInfo); });
                 Config.ScrollList.Add(pInfo);               
             }
-            GameObject comingObj = Instantiate(ComingSoon) as GameObject;
+            GameObject comingObj = Instantiate(ComingSoon);
             comingObj.transform.SetParent(ButtonPanel.transform);
             comingObj.transform.localScale = new Vector3(1, 1, 1);
             RectTransform comingRect = comingObj.GetComponent<RectTransform>();

@@ -100,7 +100,7 @@ public class SaveController : MonoBehaviour {
     {
         if (_instance == null)
         {
-            GameObject obj = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/Effects/SaveObj"));
+            GameObject obj = Instantiate(Resources.Load<GameObject>("Prefabs/Effects/SaveObj"));
             _instance = obj.transform.GetChild(0).gameObject;
             _controller = _instance.GetComponent<SaveController>();
             obj.transform.SetParent(parent);

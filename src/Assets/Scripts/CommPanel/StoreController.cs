@@ -23,7 +23,7 @@ public class StoreController : MonoBehaviour {
         if (GlobalContext.NeedHuanYuan)
         {
             Transform trans = GameObject.Find("FruitModeLayer").transform;
-            GameObject gameobj=(GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/HuanFruit/AppJin"));
+            GameObject gameobj=Instantiate(Resources.Load<GameObject>("Prefabs/HuanFruit/AppJin"));
             gameobj.transform.SetParent(trans);
         }
         GlobalContext.NeedHuanYuan = false;

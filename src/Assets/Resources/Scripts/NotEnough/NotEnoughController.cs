@@ -74,7 +74,7 @@ public class NotEnoughController : MonoBehaviour
     {
         if (_instance == null)
         {
-            _instance = Instantiate(Resources.Load<GameObject>("Prefabs/Effects/OBJEnough")) as GameObject;
+            _instance = Instantiate(Resources.Load<GameObject>("Prefabs/Effects/OBJEnough"));
             _controller = _instance.GetComponent<NotEnoughController>();
             if (parent != null)
             {
