@@ -37,8 +37,8 @@ public class ScoreSprite : MonoBehaviour
     public void SetOneNumber(int Score, int outXTemp = 28)
     {
         xTemp = outXTemp;
-        string xx = Score.ToString();
-        if ( xx.Length > 9 )
+        string digits = Score.ToString();
+        if ( digits.Length > 9 )
         {
             return;
         }
@@ -47,11 +47,11 @@ public class ScoreSprite : MonoBehaviour
             Score_Tran[i].SetActive(false);
         }
         int CreateIndex = 0;
-        for ( int i = 0 ; i < xx.Length ; i++ )
+        for ( int i = 0 ; i < digits.Length ; i++ )
         {
             for ( int j = 0 ; j < Score_Tran.Length ; j++ )
             {
-                if ( j == int.Parse(xx[i].ToString()) )
+                if ( j == int.Parse(digits[i].ToString()) )
                 {
                     Score_Tran[CreateIndex].transform.localPosition = new Vector3(xStart + CreateIndex * outXTemp, 0, 0);
                     Score_Tran[CreateIndex].SetActive(true);
@@ -65,8 +65,8 @@ public class ScoreSprite : MonoBehaviour
     public void SetNumber(int Score, int outXTemp = 28)
     {
         xTemp = outXTemp;
-        string xx = Score.ToString();
-        if ( xx.Length > 9 )
+        string digits = Score.ToString();
+        if ( digits.Length > 9 )
         {
             return;
         }
@@ -75,11 +75,11 @@ public class ScoreSprite : MonoBehaviour
             Score_Tran[i].SetActive(false);
         }
         int CreateIndex = 0;
-        for ( int i = 0 ; i < xx.Length ; i++ )
+        for ( int i = 0 ; i < digits.Length ; i++ )
         {
             for ( int j = 0 ; j < Score_Tran.Length ; j++ )
             {
-                if ( j == int.Parse(xx[i].ToString()) )
+                if ( j == int.Parse(digits[i].ToString()) )
                 {
                     Score_Tran[CreateIndex].transform.localPosition = new Vector3(xStart + CreateIndex * outXTemp, 0, 0);
                     Score_Tran[CreateIndex].SetActive(true);
