@@ -67,6 +67,10 @@ namespace Tests
             Game.Go("StoreScreen");
             Game.Run("slice ShanZu", "wait 1");
             Assert.Equal("KnifeBuyScreen", Application.loadedLevelName);
+            Game.Go("StoreScreen");
+            string shown = Game.Run("slice *", "wait 1");
+            Assert.Single(shown.Split('\n').Where(line => line.Contains("等一会到")));
+            Game.Run("click StoreController.OnClose");
             Game.NoErrors();
         }
 
@@ -125,6 +129,7 @@ namespace Tests
             Assert.Equal(0, Config.Settings.DaoFengCurrentIndex);
             Assert.Equal(300, Config.Settings.AllCoins);
             Assert.Equal("DaoFeng0", PlayerControl.Current.DaoFeng.name);
+            Assert.Equal(new[] { 0, 1 }, Config.Settings.KnifeList);
 
             Game.Run("click 1 2", "slice ShuiMiTao");
             Assert.DoesNotContain(1, Config.Settings.BGList);
@@ -134,6 +139,8 @@ namespace Tests
             Assert.Contains(1, Config.Settings.BGList);
             Assert.Equal(1, Config.Settings.BackGroundCurrentIndex);
             Assert.Equal(0, Config.Settings.AllCoins);
+            Game.Run("click 0 2", "slice ShuiMiTao");
+            Assert.Equal(new[] { 0, 1 }, Config.Settings.BGList);
             Game.NoErrors();
         }
 

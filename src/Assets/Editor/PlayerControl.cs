@@ -560,6 +560,7 @@ public class PlayerControl : PauseObject
                     }
                     if (IsOnlyCut)
                     {
+                        IsOnlyCut = false;
                         StartCoroutine("LoadLevelWait");
                     }
                 }
@@ -805,6 +806,7 @@ public class PlayerControl : PauseObject
         }
         else
         {
+            IsOnlyCut = true;
             GlobalContext.StoreActive = true;
             GlobalContext.NeedHuanYuan = true;
             if (storeController == null)

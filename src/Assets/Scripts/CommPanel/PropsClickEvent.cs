@@ -157,11 +157,17 @@ public class PropsClickEvent : MonoBehaviour
         {
             if (info.P_Type == PropsType.BG)
             {
-                Config.Settings.BGList.Add(currentInfo.P_ID);
+                if (!Config.Settings.BGList.Contains(currentInfo.P_ID))
+                {
+                    Config.Settings.BGList.Add(currentInfo.P_ID);
+                }
             }
             else
             {
-                Config.Settings.KnifeList.Add(currentInfo.P_ID);
+                if (!Config.Settings.KnifeList.Contains(currentInfo.P_ID))
+                {
+                    Config.Settings.KnifeList.Add(currentInfo.P_ID);
+                }
                 PlayerControl.Current.ChangeDaoFeng();
             }
             for (int i = 0; i < Config.ScrollList.Count; i++)
