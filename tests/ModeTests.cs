@@ -23,6 +23,9 @@ namespace Tests
 
             Game.Run("click UnlockMessage.OnCloseBtnClick");
             Assert.Equal(1f, Time.timeScale);
+            Config.Settings.UnLockDarts = false;
+            Game.Run("slice FeiBiaoXZ", "click UnlockMessage.OnCloseBtnClick");
+            Assert.Equal(Vector2.zero, Game.Get("UnlockMessage.btnUnlock.transform.anchoredPosition"));
             shown = Game.Run("slice ShuiMiTao", "wait 6");
             Assert.Contains("scene: PlaySplashScreen", shown);
             Assert.Equal("ClassicScreen", Application.loadedLevelName);

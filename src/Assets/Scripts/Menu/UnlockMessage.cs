@@ -14,11 +14,14 @@ public class UnlockMessage : MonoBehaviour
 
     private string goodsID = string.Empty;
 
+    private Vector2 unlockPosition;
+
     private iTween.EaseType runType = iTween.EaseType.easeOutBack;
 
     void Start()
     {
         unlockMsg = objUnlock.GetComponentInChildren<Text>();
+        unlockPosition = btnUnlock.GetComponent<RectTransform>().anchoredPosition;
     }
 
     public void ShowUnlockMessage(SenceName senceName, int needTimes)
@@ -57,6 +60,10 @@ public class UnlockMessage : MonoBehaviour
         {
             RectTransform rect = btnUnlock.GetComponent<RectTransform>();
             rect.anchoredPosition = new Vector2(7f, -71f);
+        }
+        else
+        {
+            btnUnlock.GetComponent<RectTransform>().anchoredPosition = unlockPosition;
         }
     }
 
