@@ -30,6 +30,7 @@ namespace Tests
 
             Game.Launch("XiGua");
             Game.Until(() => Weight == 5, 5);
+            Game.Until(() => Object.FindObjectOfType<LostWeightController>().transform.localScale.x > 1.1f, 1);
             Assert.False(SaveController.IsActive);
             Game.Launch("XiGua");
             Game.Until(() => SaveController.IsActive, 5);
@@ -50,9 +51,12 @@ namespace Tests
             Game.Slice(bomb);
             Assert.True(bomb != null && !bomb.GetComponent<FruitControl>().FirstBeCut);
             Game.Until(() => Config.Settings.AllDefBombs == 0, 10);
-            Assert.True(Object.FindObjectOfType<DefBombController>() != null);
+            DefBombController defBomb = Object.FindObjectOfType<DefBombController>();
             Assert.False(PlayerControl.Current.IsBombOver);
             Game.Wait(0.5f);
+            defBomb.SetLeftNumber(0, defBomb.transform.parent);
+            Game.Wait(0.6f);
+            Assert.True(defBomb.gameObject.activeSelf);
 
             manager.GetType().GetMethod("CreateBomb", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(manager, null);
             bomb = GlobalContext.Current.FruitBeCreateList.Last();

@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string method;
         internal float waitUntil;
         internal int frame;
     }
@@ -128,6 +129,7 @@ namespace UnityEngine
 
             foreach (var co in coroutines.ToList())
             {
+                if (!coroutines.Contains(co)) continue;
                 if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); continue; }
                 if (co.frame < frameCount && Time.time >= co.waitUntil) Step(co);
             }
@@ -209,6 +211,7 @@ namespace UnityEngine
             Step(co);
             return co;
         }
+        internal static void StopCoroutine(MonoBehaviour owner, string method) { coroutines.RemoveAll(co => co.owner == owner && co.method == method); }
         private static void Step(Coroutine co)
         {
             co.frame = frameCount;

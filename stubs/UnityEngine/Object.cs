@@ -139,8 +139,11 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            return StartCoroutine((IEnumerator)Engine.Invoke(this, methodName, value));
+            Coroutine co = StartCoroutine((IEnumerator)Engine.Invoke(this, methodName, value));
+            co.method = methodName;
+            return co;
         }
+        public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
         public void Invoke(string methodName, float time) { Engine.Later(this, methodName, time); }
     }
 

@@ -34,6 +34,7 @@ public class DefBombController : MonoBehaviour
         }
         numberSprite.SetOneNumber(number, 55);
 
+        StopCoroutine("YanChi");
         StartCoroutine("YanChi");
     }
 

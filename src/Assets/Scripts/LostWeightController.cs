@@ -107,7 +107,7 @@ public class LostWeightController : MonoBehaviour
     {
         Hashtable ht = new Hashtable();
         ht.Add("ignoretimescale", true);
-        ht.Add("scale", Vector3.one);
+        ht.Add("scale", scale);
         ht.Add("time", 0.1f);
         ht.Add("easetype", iTween.EaseType.easeInOutBounce);
         ht.Add("islocal", true);
