@@ -90,7 +90,7 @@ public class ScoreSprite : MonoBehaviour
         }
 
         currentNumber += Score;
-        SetOneNumber(currentNumber);
+        SetOneNumber(currentNumber, outXTemp);
     }
 
     void Update()
@@ -110,7 +110,7 @@ public class ScoreSprite : MonoBehaviour
                         RunEndAction();
                     }
                 }
-                SetNumber(number);
+                SetNumber(number, (int)xTemp);
             }
         }
     }

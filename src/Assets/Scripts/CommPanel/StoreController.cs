@@ -63,6 +63,7 @@ public class StoreController : MonoBehaviour {
         {
             _callBack(clickBuy ? 1 : 0);
         }
+        _callBack = null;
         HuanYuan();
     }
 
