@@ -69,7 +69,7 @@ namespace Tests
             Assert.Equal("KnifeBuyScreen", Application.loadedLevelName);
             Game.Go("StoreScreen");
             string shown = Game.Run("slice *", "wait 1");
-            Assert.Single(shown.Split('\n').Where(line => line.Contains("等一会到")));
+            Assert.Single(shown.Split('\n'), line => line.Contains("等一会到"));
             Game.Run("click StoreController.OnClose");
             Game.NoErrors();
         }
