@@ -52,6 +52,7 @@ namespace Tests
             Assert.True(bomb != null && !bomb.GetComponent<FruitControl>().FirstBeCut);
             Game.Until(() => Config.Settings.AllDefBombs == 0, 10);
             DefBombController defBomb = Object.FindObjectOfType<DefBombController>();
+            Assert.True(defBomb != null);
             Assert.False(PlayerControl.Current.IsBombOver);
             Game.Wait(0.5f);
             defBomb.SetLeftNumber(0, defBomb.transform.parent);
